@@ -115,8 +115,8 @@ namespace SharpStyleEditor.Models {
         }
 
         public void Render(Graphics e) {
-            for (float i = 0; i < _area.Height;  i += _size +_verticalInterval) {
-                for (float j = 0; j < _area.Width; j += _size + _horizontalInterval) {
+            for (float i = 0; i < _area.Height && _size + _verticalInterval > 0;  i += _size +_verticalInterval) {
+                for (float j = 0; j < _area.Width && _size + _horizontalInterval > 0; j += _size + _horizontalInterval) {
                      e.FillEllipse(Brush, j, i, _size, _size);
                 }
             }
@@ -134,8 +134,8 @@ namespace SharpStyleEditor.Models {
             var b = new Bitmap(w,h);
             var mGraphic = Graphics.FromImage(b);
             mGraphic.FillEllipse(_backgroundBrush, 0, 0, w, h);
-            for (float i = 0; i < h; i += _size +_verticalInterval) {
-                for (float j = 0; j < w; j += _size + _horizontalInterval) {
+            for (float i = 0; i < h && _size + _verticalInterval > 0; i += _size +_verticalInterval) {
+                for (float j = 0; j < w && _size + _horizontalInterval > 0; j += _size + _horizontalInterval) {
                      mGraphic.FillEllipse(Brush, j, i, _size, _size);
                 }
             }
@@ -166,6 +166,9 @@ namespace SharpStyleEditor.Models {
         }
         
         public TextureBrush PatternLegend() {
+            if (!File.Exists(_patternFileName)) {
+                return new TextureBrush(new Bitmap(10,10));
+            }
             // this code is to convert color original indexed image to current palette, since it is indexed
             // it has 2 colors only
             using (var png = new Bitmap(_patternFileName)) {

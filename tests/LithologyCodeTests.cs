@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace SharpStyleEditor.Models.Tests {
@@ -27,6 +28,13 @@ namespace SharpStyleEditor.Models.Tests {
             foreach (var (x, y) in points) {
                 Assert.True(color.ToArgb() == image.GetPixel(x, y).ToArgb(), $"pixel {x},{y} is not {color}");
             }
+        }
+
+        /// <summary>
+        /// Whether the call returns within five seconds
+        /// </summary>
+        private static bool Ends(Action call) {
+            return Task.Run(call).Wait(TimeSpan.FromSeconds(5));
         }
 
         /// <summary>
@@ -72,6 +80,9 @@ namespace SharpStyleEditor.Models.Tests {
                 AssertPixels(image, Color.Red, CircleCentres);
                 AssertPixels(image, Color.White, (8, 3), (3, 11), (33, 3), (3, 31));
             }
+            using (var unsized = new LithologyCode { Area = _code.Area }) {
+                Assert.True(Ends(() => unsized.Render(Graphics.FromImage(new Bitmap(50, 40)))), "Render of size zero hangs");
+            }
         }
 
         [Fact]
@@ -80,6 +91,9 @@ namespace SharpStyleEditor.Models.Tests {
                 Assert.Equal(new Size(30, 20), image.Size);
                 AssertPixels(image, Color.Red, CircleCentres);
                 AssertPixels(image, Color.Blue, (18, 10));
+            }
+            using (var unsized = new LithologyCode()) {
+                Assert.True(Ends(() => unsized.MemoryImage(30, 20).Dispose()), "MemoryImage of size zero hangs");
             }
         }
 
@@ -118,10 +132,12 @@ namespace SharpStyleEditor.Models.Tests {
         }
 
         [Fact]
-        public void PatternBrushOfAMissingFileIsBlank() {
+        public void PatternBrushAndLegendOfAMissingFileAreBlank() {
             _code.PatternFileName = _patternFileName + ".missing";
-            using (var brush = _code.PatternBrush(96)) {
+            using (var brush = _code.PatternBrush(96))
+            using (var legend = _code.PatternLegend()) {
                 Assert.Equal(new Size(10, 10), brush.Image.Size);
+                Assert.Equal(new Size(10, 10), legend.Image.Size);
             }
         }
     }
