@@ -114,10 +114,10 @@ namespace SharpStyleEditor.Models {
             _backgroundBrush = new SolidBrush(_backgroundColor);
         }
 
-        public void Render(Graphics e) {
+        public void Render(Graphics graphics) {
             for (float i = 0; i < _area.Height && _size + _verticalInterval > 0;  i += _size +_verticalInterval) {
                 for (float j = 0; j < _area.Width && _size + _horizontalInterval > 0; j += _size + _horizontalInterval) {
-                     e.FillEllipse(Brush, j, i, _size, _size);
+                     graphics.FillEllipse(Brush, j, i, _size, _size);
                 }
             }
         }
