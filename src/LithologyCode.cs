@@ -5,7 +5,7 @@ using System.IO;
 
 namespace SharpStyleEditor.Models {
     /// <summary>
-    /// Description of LithologyInterval.
+    /// Description of LithologyCode.
     /// </summary>
     public class LithologyCode : BaseCode {
         /// <summary>
